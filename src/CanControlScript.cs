@@ -214,7 +214,7 @@ private int tapcount = 0;
 		hornRect = new Rect(SteerWheelCenter.x - Screen.width * 0.032f ,Screen.height - SteerWheelCenter.y - Screen.width * 0.026f ,Screen.width * 0.06f,Screen.width * 0.06f);
 		SteerWheelAngle = 0f;
 
-		if(PlayerPrefs.GetString("Sound") == "FALSE") {
+		if(PlayerPrefs.GetInt("Sound") == 0) {
 			AudioListener.volume =0;
 		}
 
@@ -903,9 +903,7 @@ private int tapcount = 0;
 				if (GUI.Button(new Rect(Screen.width * 0.065f, Screen.height * 0.38f , Screen.width*0.1f , Screen.height*0.08f) , "" , skin.customStyles[36])) {
 					
 					ControlBool = true;
-					// Switching back to the wheel marks it as touched with the old touchId, so
-					// leftover touch or mouse state can steer it until release.
-					WheelTouched = true;
+					WheelTouched = false;
 
 
 				}
@@ -928,6 +926,7 @@ private int tapcount = 0;
 			if(PauseBool)
 			{
 				PlayerPrefs.SetInt("Pause",1);
+				PlayerPrefs.SetString("Pause_Pressed","True");
 				PauseBool = false; 
 
 			}
