@@ -1069,6 +1069,7 @@ private int tapcount = 0;
 			if(LevelClearBool)
 			{
 				PlayerPrefs.SetInt("LevelClear",1);
+				PlayerPrefs.SetInt("L" + (Application.loadedLevel-1) + "Completed",1);
 				LevelClearBool = false; 
 				
 			}
@@ -1209,6 +1210,8 @@ private int tapcount = 0;
 	}
 	
 	void completeLevel() {
+		LevelCompleted = true;
+		PlayerPrefs.SetString("LevelComplete","True");
 	}
 	
 	
