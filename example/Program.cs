@@ -43,7 +43,7 @@ static class Program {
 				PlayerLoop.inside.Remove(contact);
 				return true;
 			case "hit":
-				PlayerLoop.contacts.Add((Find("Bus"), new Collision { gameObject = Find(w[1]) ?? new GameObject(w[1]) { tag = w[1] } }));
+				PlayerLoop.contacts.Add((Find("Bus"), new Collision { gameObject = PlayerLoop.objects.Find(o => o.tag == w[1]) ?? new GameObject(w[1]) { tag = w[1] } }));
 				Frames(1);
 				return true;
 			case "place": Find(w[1]).transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), float.Parse(w[4])); return true;

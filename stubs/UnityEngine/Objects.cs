@@ -100,7 +100,7 @@ public class AudioSource : Component {
 
 	// A sound is heard only while the listener's volume is up and this source is not muted.
 	public void PlayOneShot(AudioClip clip, float volumeScale = 1f) {
-		if (AudioListener.volume > 0 && !mute && volumeScale > 0) PlayerLoop.heard.Add(clip.name);
+		if (AudioListener.volume > 0 && !mute) PlayerLoop.heard.Add(clip.name);
 	}
 }
 
