@@ -35,7 +35,6 @@ public class GameObject : Object {
 	public T AddComponent<T>() where T : Component, new() {
 		T component = new T();
 		component.gameObject = this;
-		component.name = name;
 		components.Add(component);
 		return component;
 	}
