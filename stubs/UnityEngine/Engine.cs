@@ -171,7 +171,7 @@ public static class Handheld {
 	public static void StartActivityIndicator() { Console.WriteLine("activity indicator " + style); }
 }
 
-public enum KeyCode { Escape = 27, A = 97, R = 114 }
+public enum KeyCode { Escape, A, R }
 
 public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

@@ -16,7 +16,7 @@ public class Object {
 public class GameObject : Object {
 	public string tag = "Untagged";
 	public Transform transform;
-	public bool activeSelf = true;
+	internal bool activeSelf = true;
 	internal List<Component> components = new List<Component>();
 
 	// A new object joins the loaded scene, as in Unity.
