@@ -40,6 +40,8 @@ public class CanControlScript : MonoBehaviour {
 
 	bool leftmovement = false;
 	bool rightmovement = false;
+	int leftTouchId;
+	int rightTouchId;
 
 	public float steerAngle = 0;
 
@@ -377,7 +379,7 @@ private int tapcount = 0;
 
 				buttons1.SetActive (true);
 
-				if(Left.HitTest(Input.mousePosition) || leftmovement) {
+				if((Input.GetMouseButton(0) && Left.HitTest(Input.mousePosition)) || leftmovement) {
 
 					// Arrow-button steering replaces the angle with a value scaled by frame time
 					// rather than adding to it. At 60 fps, (0 - 20) * 0.0167 * 25 gives about
@@ -385,7 +387,7 @@ private int tapcount = 0;
 					steerAngle = (steerAngle - 20) * Time.deltaTime*25;
 				}
 				
-				else if(Right.HitTest(Input.mousePosition) || rightmovement) {
+				else if((Input.GetMouseButton(0) && Right.HitTest(Input.mousePosition)) || rightmovement) {
 
 					steerAngle = (steerAngle +20) * Time.deltaTime*25;
 				}
@@ -541,10 +543,12 @@ private int tapcount = 0;
 					if (Gestures.phase == TouchPhase.Began && Left.HitTest(Gestures.position)) {
 						
 						leftmovement = true;
+						leftTouchId = Gestures.fingerId;
 						
 					}
 					
-					if (Gestures.phase == TouchPhase.Ended && Left.HitTest(Gestures.position)) {
+					// The finger that pressed the arrow lets it go, wherever it lifts or is cancelled.
+					if ((Gestures.phase == TouchPhase.Ended || Gestures.phase == TouchPhase.Canceled) && Gestures.fingerId == leftTouchId) {
 						
 						leftmovement = false;
 					}
@@ -553,10 +557,11 @@ private int tapcount = 0;
 					if (Gestures.phase == TouchPhase.Began && Right.HitTest(Gestures.position)) {
 						
 						rightmovement = true;
+						rightTouchId = Gestures.fingerId;
 						
 					}
 					
-					if (Gestures.phase == TouchPhase.Ended && Right.HitTest(Gestures.position)) {
+					if ((Gestures.phase == TouchPhase.Ended || Gestures.phase == TouchPhase.Canceled) && Gestures.fingerId == rightTouchId) {
 						
 						rightmovement = false;
 					}

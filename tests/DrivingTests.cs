@@ -32,17 +32,24 @@ public class DrivingTests {
 	[Fact]
 	public void WheelTurnsTheFrontWheelsReturnsAndSwitchesToArrows() {
 		const string circle = "drag 0.2 0.6956\ndrag 0.131 0.84\ndrag 0.129 0.84\ndrag 0.06 0.6956\ndrag 0.129 0.55\ndrag 0.131 0.55\n";
-		string[] s = Play.Screens(Play.ToLevel1 + "tap 0.1 0.42\npress 0.3 0.87\nframes 1\nscreen\nrelease\ntap 0.1 0.42\nframes 10\nscreen\n"
+		string[] s = Play.Screens(Play.ToLevel1 + "tap 0.1 0.42\npress 0.3 0.87\nframes 1\nscreen\nrelease\nframes 1\nscreen\n"
+			+ "touch 1 began 0.3 0.87\ntouch 1 moved 0.5 0.5\nscreen\ntouch 1 ended 0.5 0.5\nframes 1\nscreen\ntouch 2 began 0.3 0.87\ntouch 2 canceled 0.3 0.87\nframes 1\nscreen\n"
+			+ "tap 0.1 0.42\nframes 10\nscreen\n"
 			+ "press 0.13 0.55\ndrag 0.2 0.6956\nframes 1\nscreen\nrelease\nframes 14\nscreen\ntouch 3 began 0.13 0.55\n" + circle + circle + "frames 1\nscreen");
 		Assert.DoesNotContain("sterring", s[1]);
 		Assert.Contains("object left guitexture", s[1]);
 		Assert.Contains("object FL rpm 0 steer -8.33\n", s[1]);
-		Assert.Contains("texture sterring at 0.02 0.5 size 0.22 0.391\n", s[2]);
+		// The arrows let go when the mouse is released over them, or the finger slides off and lifts, or is cancelled.
 		Assert.Contains("object FL rpm 0 steer 0\n", s[2]);
-		Assert.Contains("texture sterring at 0.02 0.5 size 0.22 0.391 rotated 90", s[3]);
-		Assert.Contains("object FL rpm 0 steer 4.5\n", s[3]);
-		Assert.Contains("texture sterring at 0.02 0.5 size 0.22 0.391\n", s[4]);
-		Assert.Contains("object FR rpm 0 steer 25\n", s[5]);
+		Assert.Contains("object FL rpm 0 steer -8.33\n", s[3]);
+		Assert.Contains("object FL rpm 0 steer 0\n", s[4]);
+		Assert.Contains("object FL rpm 0 steer 0\n", s[5]);
+		Assert.Contains("texture sterring at 0.02 0.5 size 0.22 0.391\n", s[6]);
+		Assert.Contains("object FL rpm 0 steer 0\n", s[6]);
+		Assert.Contains("texture sterring at 0.02 0.5 size 0.22 0.391 rotated 90", s[7]);
+		Assert.Contains("object FL rpm 0 steer 4.5\n", s[7]);
+		Assert.Contains("texture sterring at 0.02 0.5 size 0.22 0.391\n", s[8]);
+		Assert.Contains("object FR rpm 0 steer 25\n", s[9]);
 	}
 
 	[Fact]
