@@ -189,6 +189,9 @@ private int tapcount = 0;
 		
 		started = false;
 
+		// The horn's DisableSiren Invoke dies with the scene it was started in.
+		SirenScript.sirenbool = false;
+
 		Crashes = 0;
 
 		levelClear = false;

@@ -55,12 +55,14 @@ public class DrivingTests {
 	[Fact]
 	public void HornSoundsTheSirenAndWaitsOutItsTime() {
 		string[] s = Play.Screens(Play.SoundOn + Play.ToLevel1 + "tap 0.128 0.7\nframes 1\nscreen\ntap 0.128 0.7\nframes 140\nscreen\n"
-			+ "frames 6\nscreen\ntap 0.1 0.42\ntap 0.177 0.8\nframes 1\nscreen");
+			+ "frames 6\nscreen\ntap 0.1 0.42\ntap 0.177 0.8\nframes 1\nscreen\nkey Escape\ntap 0.47 0.54\nframes 1\nscreen");
 		Assert.Contains("heard: siren\n", s[1]);
 		Assert.DoesNotContain("button 33", s[1]);
 		Assert.Contains("heard:\n", s[2]);
 		Assert.Contains("button 33 at 0.098 0.649", s[3]);
 		Assert.Contains("heard: siren\n", s[4]);
+		// A restart while the horn sounds leaves it ready in the new level.
+		Assert.Contains("button 33 at 0.098 0.649", s[5]);
 	}
 
 	[Fact]
