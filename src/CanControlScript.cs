@@ -521,11 +521,11 @@ private int tapcount = 0;
 		FL.steerAngle = steerAngle;
 		FR.steerAngle = steerAngle;
 		
-		FR_Transform.Rotate(0,0,RR.rpm/60*360*Time.deltaTime);
-		FL_Transform.Rotate(0,0,RR.rpm/60*360*Time.deltaTime);
+		FR_Transform.Rotate(0,0,FR.rpm/60*360*Time.deltaTime);
+		FL_Transform.Rotate(0,0,FL.rpm/60*360*Time.deltaTime);
 		
-		RL_Transform.Rotate(0,0,RR.rpm/60*360*Time.deltaTime);
-		RR_Transform.Rotate(0,0,RL.rpm/60*360*Time.deltaTime);
+		RL_Transform.Rotate(0,0,RL.rpm/60*360*Time.deltaTime);
+		RR_Transform.Rotate(0,0,RR.rpm/60*360*Time.deltaTime);
 		
 		FR_Transform.localEulerAngles = new Vector3(0,steerAngle+90,FR_Transform.localEulerAngles.z);
 		FL_Transform.localEulerAngles = new Vector3(0,steerAngle+90,FL_Transform.localEulerAngles.z);
@@ -965,7 +965,7 @@ private int tapcount = 0;
 				
 				Buttons.SetActive(true);
 				
-				AudioListener.volume = 1;
+				AudioListener.volume = PlayerPrefs.GetInt("Sound");
 
 				FireScript.paused = false;
 

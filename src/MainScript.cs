@@ -257,8 +257,8 @@ public class MainScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Runs each physics step while inside a trigger, so the timers grow by frame deltas and the
-	/// sound is started again each step.
+	/// Runs each physics step while inside a trigger, so the timers grow by frame deltas; the sound
+	/// plays on the first step of each stop.
 	/// </summary>
 	void OnTriggerStay(Collider other)
 	{
@@ -266,7 +266,7 @@ public class MainScript : MonoBehaviour {
 		if (other.gameObject.tag == "Majic")
 		{
 			// Uses the legacy audio shortcut, so this object needs an AudioSource.
-			audio.PlayOneShot (GlowPickSound, 1.0f);
+			if (time == 0f) audio.PlayOneShot (GlowPickSound, 1.0f);
 			GetComponent<CanControlScript>().Breakfunction();
 			time = Time.deltaTime + time;
 			MainCamera.transform.Rotate (5.0f * Time.deltaTime,0,0);
@@ -276,7 +276,7 @@ public class MainScript : MonoBehaviour {
 		
 		else if (other.gameObject.tag == "Majic1")
 		{
-			audio.PlayOneShot (GlowPickSound, 1.0f);
+			if (time1 == 0f) audio.PlayOneShot (GlowPickSound, 1.0f);
 			// Zeroing time on the second stop lets the else branch in Update take over.
 			time = 0f;
 			time1 = Time.deltaTime + time1;
