@@ -11,7 +11,7 @@ namespace UnityEngine {
 
 internal static class PlayerLoop {
 	internal class Invocation { public MonoBehaviour target; public string method; public double due; }
-	internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; public int afterFrame; }
+	internal class Routine { public IEnumerator body; public double due; public int afterFrame; }
 
 	internal static string[] scenes;
 	internal static Action<int> build;

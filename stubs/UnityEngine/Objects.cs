@@ -81,7 +81,7 @@ public class MonoBehaviour : Component {
 
 	// Runs the routine up to its first yield now, and on from there in later frames.
 	public void StartCoroutine(IEnumerator routine) {
-		PlayerLoop.Resume(new PlayerLoop.Routine { owner = this, body = routine });
+		PlayerLoop.Resume(new PlayerLoop.Routine { body = routine });
 	}
 }
 
